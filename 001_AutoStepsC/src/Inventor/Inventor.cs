@@ -84,4 +84,10 @@ namespace Inventor
 			get;
 		}
 	}
+
+	[TypeIdentifier("d98a091d-3a0f-4c3e-b36e-61f62068d488", "Inventor.ObjectTypeEnum")]
+	public enum ObjectTypeEnum
+	{
+		kApplicationObject = 50331904
+	}
 }
