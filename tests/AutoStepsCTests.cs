@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using Inventor.Stubs;
@@ -90,5 +91,18 @@ public class AutoStepsCTests
         AutoStepsC.Program.OpenWorkflowFile("/work/w.asw");
 
         Assert.Equal("/work/w.asw", addIn.OpenedFile);
+    }
+
+    [Fact]
+    public void StartWithOnlyASwitchOpensNothing()
+    {
+        // Started as the README says; opening a file would end in a message box that stays open
+        // until timeout stops the program.
+        string dir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+        string exe = Path.Combine(dir, "../../../../001_AutoStepsC/src/bin", Path.GetFileName(Path.GetDirectoryName(dir)), "net48/AutoStepsC.exe");
+        var start = Process.Start("xvfb-run", "-a timeout 20 mono \"" + exe + "\" /nosilent");
+        start.WaitForExit();
+
+        Assert.Equal(0, start.ExitCode);
     }
 }

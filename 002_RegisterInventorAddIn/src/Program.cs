@@ -57,6 +57,7 @@ namespace RegisterInventorAddIn {
                 Console.WriteLine("Done!");
             } catch (Exception e) {
                 Console.WriteLine("Error: {0}", e.Message);
+                Environment.ExitCode = 1;
                 Console.ReadLine();
             }
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace AutoStepsC
@@ -14,9 +15,9 @@ namespace AutoStepsC
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
-            // GetCommandLineArgs puts the executable path in element 0, so the loop also tests
-            // that path with File.Exists and the array is never empty.
-            string[] args = Environment.GetCommandLineArgs();
+            // GetCommandLineArgs puts the executable path in element 0, which is skipped so that
+            // the program is never taken for a workflow file.
+            string[] args = Environment.GetCommandLineArgs().Skip(1).ToArray();
             string filePath = "";
             bool noSilent = false;
             bool isRegister = false;
